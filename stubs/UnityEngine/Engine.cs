@@ -43,6 +43,8 @@ namespace UnityEngine
             T component = new T();
             component.gameObject = this;
             components.Add(component);
+            if (component is MonoBehaviour behaviour)
+                PlayerLoop.Behaviours.Add(behaviour);
             return component;
         }
 
@@ -56,8 +58,6 @@ namespace UnityEngine
             component = GetComponent<T>();
             return component != null;
         }
-
-        internal IEnumerable<Component> Components => components;
     }
 
     public class Component
@@ -74,6 +74,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         public void StartCoroutine(IEnumerator routine)
         {
@@ -85,9 +86,11 @@ namespace UnityEngine
             PlayerLoop.StopCoroutines(c => c.owner == this);
         }
 
-        internal void Call(string method)
+        internal void Call(string name)
         {
-            GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(this, null);
+            if (!methods.TryGetValue((GetType(), name), out MethodInfo method))
+                methods[(GetType(), name)] = method = GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+            method?.Invoke(this, null);
         }
     }
 
@@ -117,6 +120,7 @@ namespace UnityEngine
 
         public static readonly List<GameObject> Objects = new List<GameObject>();
         public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
+        internal static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
         internal static KeyCode? key;
         internal static bool click;
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -124,7 +128,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame: Start of the behaviours shown since the last one, the host's UI events,
-        /// Update, the coroutines that are due, then a pending scene load.
+        /// Update, the coroutines that are due, a pending scene load, and Start of what was shown
+        /// in this frame.
         /// </summary>
         public static void Frame(float length, KeyCode? key = null, bool click = false, Action events = null)
         {
@@ -132,16 +137,9 @@ namespace UnityEngine
             Time.deltaTime = length * Time.timeScale;
             PlayerLoop.key = key;
             PlayerLoop.click = click;
-            foreach (MonoBehaviour behaviour in Behaviours())
-            {
-                if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
-                {
-                    behaviour.started = true;
-                    behaviour.Call("Start");
-                }
-            }
+            StartShown();
             events?.Invoke();
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in Behaviours.ToArray())
             {
                 if (behaviour.started && behaviour.gameObject.activeInHierarchy)
                     behaviour.Call("Update");
@@ -155,11 +153,20 @@ namespace UnityEngine
             PlayerLoop.key = null;
             PlayerLoop.click = false;
             SceneManagement.SceneManager.LoadPending();
+            StartShown();
         }
 
-        static List<MonoBehaviour> Behaviours()
+        /// <summary>Start of the behaviours whose objects are active in the hierarchy for the first time.</summary>
+        static void StartShown()
         {
-            return Objects.SelectMany(o => o.Components).OfType<MonoBehaviour>().ToList();
+            foreach (MonoBehaviour behaviour in Behaviours.ToArray())
+            {
+                if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
+                {
+                    behaviour.started = true;
+                    behaviour.Call("Start");
+                }
+            }
         }
 
         internal static void Run(Coroutine coroutine)
@@ -185,6 +192,7 @@ namespace UnityEngine
         {
             coroutines.Clear();
             Objects.Clear();
+            Behaviours.Clear();
         }
     }
 }
