@@ -4,8 +4,8 @@ using TMPro;
 using UnityEngine.UI;
 
 /// <summary>
-/// Typed end-of-game dialogue; when "NewGame" is 1 its first three lines are replaced by the stored
-/// best score, time and grade.
+/// Typed end-of-game dialogue; when "NewGame" is 1 its first three lines become the congratulations
+/// and the next three the stored best score, time and grade.
 /// </summary>
 public class EndResult : MonoBehaviour
 {
@@ -74,19 +74,18 @@ public class EndResult : MonoBehaviour
 
     void StartDialogue()
     {
-        // Needs at least three lines; each of the first three is written twice and only the second
-        // value stays.
+        // Needs at least six lines: three of congratulations, then the record.
         if(PlayerPrefs.GetInt("NewGame") == 1)
         {
             lines[0] = "Felicitări!";
             lines[1] = "Ai terminat acest Soft Educațional!";
             lines[2] = "Acum vei putea vedea recordul tău de până acum!";
-            lines[0] = "Cel mai bun scor la testul final: " + PlayerPrefs.GetInt("Score").ToString() + "/15";
+            lines[3] = "Cel mai bun scor la testul final: " + PlayerPrefs.GetInt("Score").ToString() + "/15";
             // Stored seconds are rounded, then integer-divided into whole minutes, so 150.4 s
             // gives 2.
             int second = Mathf.RoundToInt(PlayerPrefs.GetFloat("Time")) / 60;
-            lines[1] = "Cel mai bun timp: " + second.ToString() + " minute";
-            lines[2] = "Cea mai bună notă: " + PlayerPrefs.GetString("Grade");
+            lines[4] = "Cel mai bun timp: " + second.ToString() + " minute";
+            lines[5] = "Cea mai bună notă: " + PlayerPrefs.GetString("Grade");
         }
         Cursor.lockState = CursorLockMode.Locked;
         Cursor.visible = false;
