@@ -103,11 +103,15 @@ public static class Program
         MovementSystem player = PlayerLoop.Objects.Select(o => o.GetComponent<MovementSystem>()).FirstOrDefault(m => m != null);
         if (player != null)
             Console.WriteLine("player at " + player.transform.position + ", camera faces " + player.playerCamera.transform.forward + ", field of view " + player.playerCamera.fieldOfView);
-        foreach (GameObject o in PlayerLoop.Objects.Where(o => o.activeInHierarchy))
+        Show(null, "");
+    }
+
+    /// <summary>Prints the shown objects under parent, each before its children.</summary>
+    static void Show(Transform parent, string indent)
+    {
+        foreach (GameObject o in PlayerLoop.Objects.Where(o => o.transform.parent == parent && o.activeSelf))
         {
-            string shown = o.name;
-            for (Transform t = o.transform.parent; t != null; t = t.parent)
-                shown = "  " + shown;
+            string shown = indent + o.name;
             if (o.TryGetComponent(out TMP_Text text))
                 shown += ": \"" + text.text + "\"";
             if (o.TryGetComponent(out Slider slider))
@@ -117,6 +121,7 @@ public static class Program
             if (o.TryGetComponent(out AudioSource audio) && audio.played != null)
                 shown += " (played " + audio.played.name + ")";
             Console.WriteLine(shown);
+            Show(o.transform, indent + "  ");
         }
     }
 }

@@ -100,6 +100,7 @@ public static class Scenes
         good.AddComponent<CloseObject>();
         bad.AddComponent<CloseObject>();
         GameObject answered = Text("Answered", examRoom, "Răspuns înregistrat.");
+        answered.AddComponent<CloseObject>();
         answered.SetActive(false);
         GameObject[] questions = Enumerable.Range(0, Questions.Length).Select(i => Question(i, i < 7 ? good : answered, i < 7 ? bad : answered)).ToArray();
         GameObject lesson = Dialogue("Lesson", "O variabilă păstrează o valoare: int x = 5;", "if alege o ramură după o condiție.", "for repetă un bloc de un număr de ori.", "O funcție grupează instrucțiuni sub un nume.");
