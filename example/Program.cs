@@ -15,12 +15,14 @@ public static class Program
     const float Step = 0.02f;
     static readonly string[] AxisNames = { "Vertical", "Horizontal", "Mouse X", "Mouse Y" };
 
-    public static void Main()
+    public static void Main(string[] args)
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        Screen.resolutions = new[] { (800, 600, 60), (1024, 768, 60), (1280, 720, 60), (1280, 720, 144), (1366, 768, 60), (1600, 900, 60), (1920, 1080, 60), (1920, 1080, 144), (2560, 1440, 60) }
+        Screen.resolutions = new[] { (800, 600, 60), (1024, 768, 60), (1280, 720, 60), (1366, 768, 60), (1600, 900, 60), (1920, 1080, 60), (1920, 1080, 144), (2560, 1440, 60) }
             .Select(m => new Resolution { width = m.Item1, height = m.Item2, refreshRate = m.Item3 }).ToArray();
-        Screen.currentResolution = Screen.resolutions[6];
+        // The display runs at 60 Hz, or at the rate that the first argument gives.
+        int rate = args.Length > 0 ? int.Parse(args[0]) : 60;
+        Screen.currentResolution = Screen.resolutions.First(r => r.width == 1920 && r.refreshRate == rate);
         Screen.SetResolution(1920, 1080, true);
         SceneManager.Register(0, Scenes.Menu);
         SceneManager.Register(1, Scenes.Level);

@@ -18,8 +18,12 @@ public class CodeInspector : MonoBehaviour
             StartCoroutine(Wait());
         if (Input.GetKeyDown(KeyCode.Space))
         {
+            // Closing stops Wait, so Busy is released here if Wait has not released it yet.
+            if (!Out)
+                OpenObject.Busy = false;
             gameObject.SetActive(false);
             Starting = false;
+            Out = false;
         }   
     }
 
@@ -30,7 +34,7 @@ public class CodeInspector : MonoBehaviour
         yield return new WaitForSeconds(5f);
         Text.text = Message;
         Out = true;
-        // Busy is released only after the 5-second wait ends.
+        // Busy is released once the 5-second wait ends, or by Space before that.
         OpenObject.Busy = false;
     }
 }

@@ -49,23 +49,22 @@ public class Feedback : MonoBehaviour
                 Time.text = "";
                 Comment.text = "";
 
-                // Grade starts at 6 and loses one point per threshold missed. Example: Ct-6 = 12
+                // Grade starts at 6 and loses one point per threshold missed. Example: Ct-7 = 12
                 // and 60 minutes gives 6-1-1 = 4, "S".
                 score = 6f;
 
-                // Ct-6 is one more than the quiz score Ct-7, so score 14 counts as 15 and passes
-                // this check.
-                if(ButtonSelection.Ct - 6 < 15)
+                // The thresholds are on the quiz score Ct-7, so only 15 of 15 passes this check.
+                if(ButtonSelection.Ct - 7 < 15)
                 {
                     score--;
                 }
 
-                if (ButtonSelection.Ct - 6 < 10)
+                if (ButtonSelection.Ct - 7 < 10)
                 {
                     score--;
                 }
 
-                if (ButtonSelection.Ct - 6 < 5)
+                if (ButtonSelection.Ct - 7 < 5)
                 {
                     score--;
                 }
@@ -86,42 +85,49 @@ public class Feedback : MonoBehaviour
                 finalScore.text = "Scor final: " + (ButtonSelection.Ct - 7).ToString() + "/15";
                 Time.text = "Timp total: " + (Mathf.RoundToInt(MovementSystem.TTime/60)).ToString() + " minute";
                 Grade.text = "Notă finală: ";
+                string Graded = "";
 
                 // Score can only range from 1 to 6, and each value maps to one clip and one label.
                 if(score == 6)
                 {
                     audioSource.clip = Hooray;
                     Grade.text += "FB (Foarte Bine)";
+                    Graded = "FB";
                 }
 
                 else if(score == 5)
                 {
                     audioSource.clip = Okay;
                     Grade.text += "B (Bine)";
+                    Graded = "B";
                 }
 
                 else if (score == 4)
                 {
                     audioSource.clip = Okay;
                     Grade.text += "S (Suficient)";
+                    Graded = "S";
                 }
 
                 else if (score == 3)
                 {
                     audioSource.clip = Saad;
                     Grade.text += "I (Insuficient)";
+                    Graded = "I";
                 }
 
                 else if (score == 2)
                 {
                     audioSource.clip = Saad;
                     Grade.text += "Slăbuț...";
+                    Graded = "Slăbuț...";
                 }
 
                 else if (score == 1)
                 {
                     audioSource.clip = Saad;
                     Grade.text += "Foarte slab";
+                    Graded = "Foarte slab";
                 }
 
                 audioSource.Play();
@@ -154,6 +160,15 @@ public class Feedback : MonoBehaviour
                 else if (score == 1)
                 {
                     Comment.text += "Programarea nu este pentru toată lumea...";
+                }
+
+                // The record is saved as at the end of Show, before Update sets "NewGame".
+                if (PlayerPrefs.GetInt("NewGame") == 0 || PlayerPrefs.GetInt("Score") < ButtonSelection.Ct - 7
+                    || (PlayerPrefs.GetInt("Score") == ButtonSelection.Ct - 7 && PlayerPrefs.GetFloat("Time") > MovementSystem.TTime))
+                {
+                    PlayerPrefs.SetInt("Score", ButtonSelection.Ct - 7);
+                    PlayerPrefs.SetFloat("Time", MovementSystem.TTime);
+                    PlayerPrefs.SetString("Grade", Graded);
                 }
             }
         }
@@ -206,17 +221,17 @@ public class Feedback : MonoBehaviour
         yield return new WaitForSeconds(2);
         audioSource.Play();
 
-        if (ButtonSelection.Ct - 6 < 15)
+        if (ButtonSelection.Ct - 7 < 15)
         {
             score--;
         }
 
-        if (ButtonSelection.Ct - 6 < 10)
+        if (ButtonSelection.Ct - 7 < 10)
         {
             score--;
         }
 
-        if (ButtonSelection.Ct - 6 < 5)
+        if (ButtonSelection.Ct - 7 < 5)
         {
             score--;
         }

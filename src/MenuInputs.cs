@@ -80,8 +80,8 @@ public class MenuInputs : MonoBehaviour
         resolutionDropdown.AddOptions(options);
         resolutionDropdown.RefreshShownValue();
 
-        // On the first launch, index 5 is stored as the default; it is only valid if at least six
-        // resolutions were kept.
+        // On the first launch, index 5 is stored as the default; the dropdown keeps its value within
+        // the resolutions kept, and that value is applied.
         if (PlayerPrefs.GetInt("IsNew") == 0)
         {
             PlayerPrefs.SetInt("Resolution", 5);
@@ -90,7 +90,7 @@ public class MenuInputs : MonoBehaviour
 
         // The stored index replaces currentResolutionIndex, which is computed but never used here.
         resolutionDropdown.value = PlayerPrefs.GetInt("Resolution");
-        SetResolution(PlayerPrefs.GetInt("Resolution"));
+        SetResolution(resolutionDropdown.value);
 
         // A missing "Fullscreen" key reads as 0, meaning windowed.
         if (PlayerPrefs.GetInt("Fullscreen") == 0)
@@ -106,10 +106,9 @@ public class MenuInputs : MonoBehaviour
     public void SetResolution(int resolutionIndex)
     {
         PlayerPrefs.SetInt("Resolution", resolutionIndex);
-        // Index into the filtered list; an index stored on a machine with fewer modes goes out of
-        // range.
+        // Index into the filtered list.
         Resolution r = filteredResolutions[resolutionIndex];
-        // Always requests fullscreen, regardless of the stored fullscreen setting.
-        Screen.SetResolution(r.width, r.height, true);
+        // Keeps the current fullscreen setting.
+        Screen.SetResolution(r.width, r.height, Screen.fullScreen);
     }
 }

@@ -16,9 +16,12 @@ static class Game
     public const string Finish = Close2 + "\n" + Turn + "\nclick";
 
     /// <summary>What each `show` printed, from element 1 on; element 0 holds what came before the first.</summary>
-    public static string[] Play(params string[] commands)
+    public static string[] Play(params string[] commands) => PlayAt(60, commands);
+
+    /// <summary>The same, on a display that runs at refreshRate.</summary>
+    public static string[] PlayAt(int refreshRate, params string[] commands)
     {
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll"))
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll") + " " + refreshRate)
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,

@@ -61,6 +61,10 @@ public class JobTests
         Assert.Contains("Results (played Hooray)\n  Grade: \"Nota finală: FB (Foarte Bine)\"\n  Score: \"Scor quiz: 15/15\"", s[2]);
         Assert.Contains("Comment: \"Perfect!\"\n  Skip: \"Apasă 'spațiu' ca să ieși\"", s[2]);
         Assert.StartsWith("0\n", s[3]);
+        string[] skipped = Play(Lessons, AllLevel, Turn, Turn, ToExam, AllExam, Finish, "key Space", "key Space", "press Record", "wait 1",
+            "key Space\nkey Space\nkey Space\nkey Space\nkey Space\nkey Space", "show", "key Space\nkey Space\nkey Space\nkey Space", "show");
+        Assert.Contains("Record: \"Cel mai bun scor la testul final: 15/15\"", skipped[1]);
+        Assert.Contains("Record: \"Cea mai bună notă: FB\"", skipped[2]);
     }
 
     [Fact]
@@ -120,10 +124,12 @@ public class JobTests
     [Fact]
     public void CodeInspectorShowsItsMessageAfterFiveSeconds()
     {
-        string[] s = Play(Level, Turn, Turn, "click", "wait 4.9", "show", "wait 0.2", "show", "key Space", "show");
+        string[] s = Play(Level, Turn, Turn, "click", "wait 4.9", "show", "wait 0.2", "show", "key Space", "show",
+            "click", "wait 1", "key Space", "axis Mouse X -45", "axis Mouse X 0", "click", "show");
         Assert.Contains("Console: \"\"", s[1]);
         Assert.Contains("Console: \"int x = 2 + 3; Console.WriteLine(x); // afișează 5\"", s[2]);
         Assert.DoesNotContain("Console", s[3]);
+        Assert.Contains("Intro: ", s[4]);
     }
 
     [Fact]
@@ -188,6 +194,9 @@ public class JobTests
         Assert.Contains("screen 1920x1080, fullscreen False", s[4]);
         Assert.Contains("Resolution [dropdown 1920x1080 of", s[4]);
         Assert.EndsWith("quit\n", s[4]);
+        string[] one = PlayAt(144, "show");
+        Assert.Contains("screen 1920x1080, fullscreen False", one[1]);
+        Assert.Contains("Resolution [dropdown 1920x1080 of 1920x1080]", one[1]);
     }
 
     [Fact]

@@ -6,7 +6,7 @@ public class RuleTests
     [Fact]
     public void GradeFallsOneStepForEachScoreBoundMissedOnBothPaths()
     {
-        int[] scores = { 14, 13, 9, 8, 4, 3 };
+        int[] scores = { 15, 14, 10, 9, 5, 4 };
         string[] grades = { "FB (Foarte Bine)", "B (Bine)", "B (Bine)", "S (Suficient)", "S (Suficient)", "I (Insuficient)" };
         string[] games = new[] { "wait 8", "key Space" }.SelectMany(results => scores.Select(score =>
             string.Join("\n", Lessons, AllLevel, Turn, Turn, ToExam,
