@@ -11,10 +11,10 @@ public class ChangeScene : MonoBehaviour
     {
         // Shows the transition overlay, then loads after 0.35 s so the overlay has time to appear.
         Trans.SetActive(true);
-        StartCoroutine(Scened());
+        StartCoroutine(LoadAfterDelay());
     }
 
-    IEnumerator Scened()
+    IEnumerator LoadAfterDelay()
     {
         yield return new WaitForSeconds(0.35f);
         SceneManager.LoadScene(Scene);

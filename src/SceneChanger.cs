@@ -16,10 +16,10 @@ public class SceneChanger : MonoBehaviour
     {
         SceneManager.LoadScene(Scene);
         Trans.SetActive(true);
-        StartCoroutine(Scened());
+        StartCoroutine(LoadAfterDelay());
     }
 
-    IEnumerator Scened()
+    IEnumerator LoadAfterDelay()
     {
         yield return new WaitForSeconds(0.35f);
         SceneManager.LoadScene(Scene);
