@@ -83,8 +83,8 @@ public class EndResult : MonoBehaviour
             lines[3] = "Cel mai bun scor la testul final: " + PlayerPrefs.GetInt("Score").ToString() + "/15";
             // Stored seconds are rounded, then integer-divided into whole minutes, so 150.4 s
             // gives 2.
-            int second = Mathf.RoundToInt(PlayerPrefs.GetFloat("Time")) / 60;
-            lines[4] = "Cel mai bun timp: " + second.ToString() + " minute";
+            int minutes = Mathf.RoundToInt(PlayerPrefs.GetFloat("Time")) / 60;
+            lines[4] = "Cel mai bun timp: " + minutes.ToString() + " minute";
             lines[5] = "Cea mai bună notă: " + PlayerPrefs.GetString("Grade");
         }
         Cursor.lockState = CursorLockMode.Locked;
