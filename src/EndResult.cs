@@ -99,7 +99,7 @@ public class EndResult : MonoBehaviour
         foreach (char c in lines[index].ToCharArray())
         {
             // Each typed character plays a random clip from soundClip, which must not be empty.
-            audioSource.clip = soundClip[UnityEngine.Random.Range(0, soundClip.Length)];
+            audioSource.clip = soundClip[Random.Range(0, soundClip.Length)];
             audioSource.Play();
             textComponent.text += c;
             yield return new WaitForSeconds(textSpeed);
